@@ -95,7 +95,7 @@ namespace MileVio.Tests
             string[] arrValues = Regex.Matches(strInsert.Substring(iValues + 9), @"'((?:[^']|'')*)'|(\w+)").Cast<Match>()
                 .Select(m => m.Groups[1].Success ? m.Groups[1].Value.Replace("''", "'") : m.Groups[2].Value).ToArray();
             Assert.Equal(arrNames.Length, arrValues.Length);
-            return arrNames.Zip(arrValues, (n, v) => new KeyValuePair<string, string>(n, v)).ToDictionary(p => p.Key, p => p.Value);
+            return Enumerable.Range(0, arrNames.Length).ToDictionary(i => arrNames[i], i => arrValues[i]);
         }
 
         /// <summary>
