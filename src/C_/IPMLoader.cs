@@ -670,6 +670,7 @@ namespace MileVio
                 loggerObj.LogMsg("Exception in File : " + strFileName);
                 loggerObj.LogMsg("The record was rejected due to Exception : " + ex.Message);
                 intNoOfRejectedRecords++;
+                throw;
             }
             return listInsertStatement.ToArray();
         }
@@ -1977,7 +1978,7 @@ namespace MileVio
             catch (Exception ex)
             {
                 loggerObj.LogMsg(" The ParseMsg failed with Exception : " + ex.Message);
-                return outStringArray;
+                throw;
             }
         }
 
@@ -2011,7 +2012,7 @@ namespace MileVio
             catch (Exception ex)
             {
                 loggerObj.LogMsg("Error: Function:  InsertRecords , Source:  " + ex.Source + " , Exception Message:" + ex.Message);
-                return "";
+                throw;
             }
         }
 

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -39,16 +40,21 @@ namespace MileVio.Tests
         }
 
         [Fact]
-        public void ParseFileEbcdicOfAMissingFileLogsTheError()
+        public void ParseFileEbcdicOfAMalformedRecordOrAMissingFileLogsAndRaisesTheError()
         {
             string strLogLocation = IpmFile.TempFolder();
+            IPMLoader loaderObj = new IPMLoader(strLogLocation);
+            string strFile = Path.Combine(strLogLocation, "malformed.ipm");
+            File.WriteAllBytes(strFile, IpmFile.Blocked(
+                IpmFile.Presentment("5412345678901234", "000000012345", "B10101654140", "", "000123456789", "00000002"),
+                IpmFile.Record("1240", (2, "X1"))));
 
-            string[] arrInsert = new IPMLoader(strLogLocation).ParseFileEbcdic(Path.Combine(strLogLocation, "none.ipm"), "7", 0, "MDS", "9", "S");
-
-            Assert.Empty(arrInsert);
+            Assert.Throws<FormatException>(() => loaderObj.ParseFileEbcdic(strFile, "7", 0, "MDS", "9", "S"));
+            Assert.ThrowsAny<Exception>(() => loaderObj.ParseFileEbcdic(Path.Combine(strLogLocation, "none.ipm"), "7", 0, "MDS", "9", "S"));
             string strLog = IpmFile.ReadLog(strLogLocation);
+            Assert.Contains("The ParseMsg failed with Exception", strLog);
             Assert.Contains("Error : Function ReadFile Excecption is :", strLog);
-            Assert.Contains("The record was rejected due to Exception", strLog);
+            Assert.Equal(2, strLog.Split('\n').Count(l => l.Contains("The record was rejected due to Exception")));
         }
 
         [Fact]
@@ -97,6 +103,7 @@ namespace MileVio.Tests
             Assert.Equal(strPds, arrFields[48]);
             Assert.Equal("00000002", arrFields[71]);
             Assert.Equal("1240", arrFields[129]);
+            Assert.Throws<FormatException>(() => new IPMLoader(IpmFile.TempFolder()).ParseMsgBytes("1240", Encoding.GetEncoding("IBM037").GetBytes("X1"), strPrimaryBits, strSecondaryBits, 0, out iAddOffset));
         }
 
         [Fact]
@@ -113,7 +120,7 @@ namespace MileVio.Tests
             string strInsert = Prepare("12");
             Assert.Contains("'O''HARA 1'", strInsert);
             Assert.Equal("O'HARA 1", IpmFile.Columns(strInsert)["TERM_ID"]);
-            Assert.Equal("", Prepare("X12"));
+            Assert.Throws<FormatException>(() => Prepare("X12"));
             Assert.Contains("Error: Function:  InsertRecords", IpmFile.ReadLog(strLogLocation));
         }
     }
