@@ -443,7 +443,7 @@ namespace MileVio
 
             string strEventCodeText = strEventCode;
 
-            string strFINANCIAL_FLAG = "2";
+            string strPRODUCT = "2";
 
             StartingIndex = iHeaderSize;
 
@@ -460,14 +460,14 @@ namespace MileVio
                     iCounter++;
                     totalLength = 0;
                     FullMSGType = "";
-                    string bitmap;
-                    bitmap = Convert.ToString(HexData[StartingIndex],16);
-                    msglengthindex= Convert.ToInt32(bitmap, 16);
-                    bitmap = "";
+                    string strLengthHex;
+                    strLengthHex = Convert.ToString(HexData[StartingIndex],16);
+                    msglengthindex= Convert.ToInt32(strLengthHex, 16);
+                    strLengthHex = "";
                     for (int len = 1; len < 4; len++)
-                        bitmap = bitmap + Convert.ToString(HexData[StartingIndex + len], 16).PadLeft(2, '0');
+                        strLengthHex = strLengthHex + Convert.ToString(HexData[StartingIndex + len], 16).PadLeft(2, '0');
 
-                    totalLength = Convert.ToInt32(bitmap,16);
+                    totalLength = Convert.ToInt32(strLengthHex,16);
                     
                     if(totalLength == 0)
                     {
@@ -531,14 +531,14 @@ namespace MileVio
                     string[] listData = new string[0x82];
                     string IPM_MSG_TYPE = "";
                     string IPM_Pan = "";
-                    string IPM_DateTime = "";
-                    string IPM_500 = "", IPM_Proc_Code = "", IPM_Country = "", IPM_MCC = "", IPM_STAN = "";
-                    string IPM_Term_ID = "", IPM_Auth_Code = "", IPM_RRN = "", IPM_Card_Seq_No = "", IPM_Term_Country = "", IPM_Phone_No = "";
-                    string IPM_Avail_Balance = "", IPM_Ledger_Balance = "";
-                    string IPM_NII = "";
-                    int ATM_OFF = 0;
+                    string IPM_Tran_Date = "";
+                    string IPM_Tran_Amount = "", IPM_Proc_Code = "", IPM_Term_ID = "", IPM_Settl_Amount = "", IPM_RRN = "";
+                    string IPM_Tran_Source = "", IPM_Auth_Code = "", IPM_Tran_Dest = "", IPM_Financial_Flag = "", IPM_Tran_Time = "", IPM_Subscriber_ID = "";
+                    string IPM_Tran_Curr = "", IPM_Settl_Curr = "";
+                    string IPM_Msg_Reason_Code = "";
+                    int iAddOffsetTotal = 0;
                     bool isECOM = false;
-                    listData = ParseMsgBytes(FullMSGType, byteMessage, binarystring, binarystring2, 0, out ATM_OFF);
+                    listData = ParseMsgBytes(FullMSGType, byteMessage, binarystring, binarystring2, 0, out iAddOffsetTotal);
                     for (int o = 0; o < listData.Length; o++)
                     {
                         if (listData[o] != null)
@@ -552,34 +552,34 @@ namespace MileVio
                                     IPM_Proc_Code = listData[o];
                                     break;
                                 case 4:
-                                    IPM_500 = listData[o];
+                                    IPM_Tran_Amount = listData[o];
                                     try
                                     {
-                                        IPM_500 = (Convert.ToDecimal(IPM_500) / 100).ToString();
+                                        IPM_Tran_Amount = (Convert.ToDecimal(IPM_Tran_Amount) / 100).ToString();
                                     }
                                     catch (Exception)
                                     {
-                                        if (IPM_500.Length > 3)
-                                            IPM_500 = IPM_500.Substring(0, IPM_500.Length - 2);
+                                        if (IPM_Tran_Amount.Length > 3)
+                                            IPM_Tran_Amount = IPM_Tran_Amount.Substring(0, IPM_Tran_Amount.Length - 2);
                                     }
                                     break;
                                 case 5:
-                                    IPM_MCC = listData[o];
+                                    IPM_Settl_Amount = listData[o];
                                     try
                                     {
-                                        IPM_MCC = (Convert.ToDecimal(IPM_MCC) / 100).ToString();
+                                        IPM_Settl_Amount = (Convert.ToDecimal(IPM_Settl_Amount) / 100).ToString();
                                     }
                                     catch (Exception)
                                     {
-                                        if (IPM_MCC.Length > 3)
-                                            IPM_MCC = IPM_MCC.Substring(0, IPM_MCC.Length - 2);
+                                        if (IPM_Settl_Amount.Length > 3)
+                                            IPM_Settl_Amount = IPM_Settl_Amount.Substring(0, IPM_Settl_Amount.Length - 2);
                                     }
                                     break;
                                 case 12:
                                     if (listData[o].Length == 12)
                                     {
-                                        IPM_DateTime = listData[o].Substring(0, 6);
-                                        IPM_Term_Country = listData[o].Substring(6, 6);
+                                        IPM_Tran_Date = listData[o].Substring(0, 6);
+                                        IPM_Tran_Time = listData[o].Substring(6, 6);
                                     }
                                     break;
                                 case 22:
@@ -588,51 +588,51 @@ namespace MileVio
                                         if (strECOMInd.Split(',').Contains(listData[o].Substring(6, 1).ToUpper()))
                                         {
                                             isECOM = true;
-                                            strFINANCIAL_FLAG = "3";
+                                            strPRODUCT = "3";
                                             strEventCodeText = "46";
                                         }
                                         else
                                         {
                                             isECOM = false;
-                                            strFINANCIAL_FLAG = "2";
+                                            strPRODUCT = "2";
                                             strEventCodeText = "9";
                                         }
                                     }
                                     break;
                                 case 24:
-                                    IPM_NII = listData[o];
+                                    IPM_Msg_Reason_Code = listData[o];
                                     break;
                                 case 31:
                                     if (listData[o].Trim().Length > 7)
-                                        IPM_Term_ID = listData[o].Substring(1, 6);
+                                        IPM_Tran_Source = listData[o].Substring(1, 6);
                                     else
-                                        IPM_Term_ID = "";
+                                        IPM_Tran_Source = "";
                                     break;
                                 case 32:
-                                    if (IPM_Term_ID.Trim().Length == 0)
-                                        IPM_Term_ID = listData[o];
+                                    if (IPM_Tran_Source.Trim().Length == 0)
+                                        IPM_Tran_Source = listData[o];
                                     break;
                                 case 33:
-                                    IPM_RRN = listData[o];
+                                    IPM_Tran_Dest = listData[o];
                                     break;
                                 case 37:
-                                    IPM_STAN = listData[o].TrimStart(new char[]{'0'}).Trim();
+                                    IPM_RRN = listData[o].TrimStart(new char[]{'0'}).Trim();
                                     break;
                                 case 38:
                                     IPM_Auth_Code = listData[o];
                                     break;
                                 case 41:
-                                    IPM_Country = listData[o].Trim();
+                                    IPM_Term_ID = listData[o].Trim();
                                     break;
                                 case 42:
-                                    IPM_Phone_No = listData[o];
+                                    IPM_Subscriber_ID = listData[o];
                                     break;
                                 case 48:
                                     int index48 = 0;
                                     int lendata48 = 0;
                                     int celen = 0;
                                     string cetag = "";
-                                    IPM_Card_Seq_No = "1";
+                                    IPM_Financial_Flag = "1";
                                     for (; index48 < listData[o].Length; index48 = celen)
                                     {
                                         cetag = listData[o].Substring(celen, 4);
@@ -642,27 +642,27 @@ namespace MileVio
                                         celen = celen + lendata48;
 
                                         if (cetag == "0025")
-                                            IPM_Card_Seq_No = "0";
+                                            IPM_Financial_Flag = "0";
                                     }
                                     break;
                                 case 49:
-                                    IPM_Avail_Balance = listData[o];
+                                    IPM_Tran_Curr = listData[o];
                                     break;
                                 case 50:
-                                    IPM_Ledger_Balance = listData[o];
+                                    IPM_Settl_Curr = listData[o];
                                     break;
                                 case 129:
                                     IPM_MSG_TYPE = listData[o];
                                     if (IPM_MSG_TYPE == ("1644"))
-                                        IPM_Card_Seq_No = "2";
+                                        IPM_Financial_Flag = "2";
                                     break;
                             } //switch on de loop
                         }
                     }
-                    loggerObj.LogMsg("Data Read is : <" + strFileName + "---" + intNoOfSuccessfullRecords + ">" + IPM_MSG_TYPE + " " + MaskCardNumber(IPM_Pan) + " " + IPM_STAN);
-                    listInsertStatement.Add(PrepareInsertStatement(/*FILE_NUMBER*/strFileNumber, /*MSG_TYPE*/IPM_MSG_TYPE, /*CARD_NUMBER*/IPM_Pan, /*PCODE*/IPM_Proc_Code, /*RC_CODE*/strChannelCode, /*RE_CODE*/strEventCodeText, /*TRAN_AMOUNT*/IPM_500, /*SETTL_AMOUNT*/IPM_MCC, /*PRODUCT*/strFINANCIAL_FLAG, /*TRAN_DATE*/IPM_DateTime, /*TRAN_TIME*/IPM_Term_Country, /*MSG_RESAON_CODE*/IPM_NII, /*TRAN_SOURCE*/IPM_Term_ID, /*TRAN_DEST*/IPM_RRN, /*RRN*/IPM_STAN, /*AUTH_CODE*/IPM_Auth_Code, /*TERM_ID*/IPM_Country, /*SUBSCRIBER_ID*/IPM_Phone_No, /*TRAN_CURR*/IPM_Avail_Balance, /*SETTL_CURR*/ IPM_Ledger_Balance, /*FINANCIAL_FLAG*/ IPM_Card_Seq_No));
+                    loggerObj.LogMsg("Data Read is : <" + strFileName + "---" + intNoOfSuccessfullRecords + ">" + IPM_MSG_TYPE + " " + MaskCardNumber(IPM_Pan) + " " + IPM_RRN);
+                    listInsertStatement.Add(PrepareInsertStatement(/*FILE_NUMBER*/strFileNumber, /*MSG_TYPE*/IPM_MSG_TYPE, /*CARD_NUMBER*/IPM_Pan, /*PCODE*/IPM_Proc_Code, /*RC_CODE*/strChannelCode, /*RE_CODE*/strEventCodeText, /*TRAN_AMOUNT*/IPM_Tran_Amount, /*SETTL_AMOUNT*/IPM_Settl_Amount, /*PRODUCT*/strPRODUCT, /*TRAN_DATE*/IPM_Tran_Date, /*TRAN_TIME*/IPM_Tran_Time, /*MSG_RESAON_CODE*/IPM_Msg_Reason_Code, /*TRAN_SOURCE*/IPM_Tran_Source, /*TRAN_DEST*/IPM_Tran_Dest, /*RRN*/IPM_RRN, /*AUTH_CODE*/IPM_Auth_Code, /*TERM_ID*/IPM_Term_ID, /*SUBSCRIBER_ID*/IPM_Subscriber_ID, /*TRAN_CURR*/IPM_Tran_Curr, /*SETTL_CURR*/ IPM_Settl_Curr, /*FINANCIAL_FLAG*/ IPM_Financial_Flag));
                     intNoOfSuccessfullRecords++;
-                    StartingIndex = StartingIndex + totalLength + 4 + ATM_OFF;
+                    StartingIndex = StartingIndex + totalLength + 4 + iAddOffsetTotal;
                 }
             }
             catch (Exception ex)
