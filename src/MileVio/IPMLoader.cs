@@ -437,7 +437,6 @@ namespace MileVio
             List<string> listInsertStatement = new List<string>();
             int StartingIndex = 0;
             int totalLength = 0;
-            int msglengthindex = 0;
             string FullMSGType = "";
             byte[] byteMessage;
 
@@ -447,8 +446,6 @@ namespace MileVio
 
             StartingIndex = iHeaderSize;
 
-            string mdsBINIDLoad = "";
-            string mdsAIDLoad = "";
             int intNoOfRejectedRecords = 0;
             int intNoOfSuccessfullRecords = 0;
             int iCounter = 0;
@@ -460,10 +457,7 @@ namespace MileVio
                     iCounter++;
                     totalLength = 0;
                     FullMSGType = "";
-                    string strLengthHex;
-                    strLengthHex = Convert.ToString(HexData[StartingIndex],16);
-                    msglengthindex= Convert.ToInt32(strLengthHex, 16);
-                    strLengthHex = "";
+                    string strLengthHex = "";
                     for (int len = 1; len < 4; len++)
                         strLengthHex = strLengthHex + Convert.ToString(HexData[StartingIndex + len], 16).PadLeft(2, '0');
 
@@ -475,60 +469,27 @@ namespace MileVio
                     }
 
                     for (int i = 0; i < 4; i++)
-                        FullMSGType = FullMSGType + Convert.ToChar((ConvertEBCDICtoASCIIByte(HexData[StartingIndex + 4 + i]))).ToString();
+                        FullMSGType = FullMSGType + Convert.ToChar(ConvertEBCDICtoASCIIByte(HexData[StartingIndex + 4 + i])).ToString();
 
-                    string primarybits = "";
-                    string secbits = "";
-                    mdsBINIDLoad = "";
-                    mdsAIDLoad = "";
-
-
-                    for (int B1 = 0; B1 < 8; B1++)
-                    {
-                        primarybits = primarybits + HexData[StartingIndex + 8 + B1].ToString().PadLeft(3, '0');
-                        mdsBINIDLoad = mdsBINIDLoad + HexData[StartingIndex + 8 + B1].ToString();
-                    }
-
-                    secbits = "";
-                    for (int B1 = 0; B1 < 8; B1++)
-                    {
-                        secbits = secbits + HexData[StartingIndex + 16 + B1].ToString().PadLeft(3, '0');
-                        mdsAIDLoad = mdsAIDLoad + HexData[StartingIndex + 16 + B1].ToString();
-                    }
-
-                    string strIPMMessage = "";
                     byteMessage = new byte[totalLength];
                     for (int y = 0; y < (totalLength - 20); y++)
                     {
-                        byteMessage[y] = Convert.ToByte(HexData[StartingIndex + 24 + y]);
+                        byteMessage[y] = HexData[StartingIndex + 24 + y];
                     }
 
-                    strIPMMessage = Convert.ToString(totalLength,16);
-
-                    int totallen = totalLength;
-
-                    int dest1 = 0;
-                    int dest2 = 0;
-                    string intchartext = "";
                     string binarystring = "";
                     for (int y = 0; y < 8; y++)
                     {
-                        intchartext = Convert.ToString(HexData[StartingIndex + 8 + y], 16);
-                        dest1 = Convert.ToInt16(intchartext, 16);
-                        binarystring += Convert.ToString(dest1, 2).PadLeft(8, '0');
+                        binarystring += Convert.ToString(HexData[StartingIndex + 8 + y], 2).PadLeft(8, '0');
                     }
 
-                    intchartext = "";
                     string binarystring2 = "";
-                    dest2 = 0;
                     for (int y = 0; y < 8; y++)
                     {
-                        intchartext = Convert.ToString(HexData[StartingIndex + 16 + y], 16);
-                        dest2 = Convert.ToInt16(intchartext, 16);
-                        binarystring2 += Convert.ToString(dest2, 2).PadLeft(8, '0');
+                        binarystring2 += Convert.ToString(HexData[StartingIndex + 16 + y], 2).PadLeft(8, '0');
                     }
 
-                    string[] listData = new string[0x82];
+                    string[] listData;
                     string IPM_MSG_TYPE = "";
                     string IPM_Pan = "";
                     string IPM_Tran_Date = "";
@@ -537,7 +498,6 @@ namespace MileVio
                     string IPM_Tran_Curr = "", IPM_Settl_Curr = "";
                     string IPM_Msg_Reason_Code = "";
                     int iAddOffsetTotal = 0;
-                    bool isECOM = false;
                     listData = ParseMsgBytes(FullMSGType, byteMessage, binarystring, binarystring2, 0, out iAddOffsetTotal);
                     for (int o = 0; o < listData.Length; o++)
                     {
@@ -587,13 +547,11 @@ namespace MileVio
                                     {
                                         if (strECOMInd.Split(',').Contains(listData[o].Substring(6, 1).ToUpper()))
                                         {
-                                            isECOM = true;
                                             strPRODUCT = "3";
                                             strEventCodeText = "46";
                                         }
                                         else
                                         {
-                                            isECOM = false;
                                             strPRODUCT = "2";
                                             strEventCodeText = "9";
                                         }
