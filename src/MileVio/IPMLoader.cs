@@ -773,7 +773,6 @@ namespace MileVio
                     start = start + end + bLen;
                     bLen = 0;
                     end = 8;
-                    bLen = 0;
                     outStringArray[DataElementNo] = ConvertBytesToString(ISOmsg, start, end, out bLen);
                 }
                 iAddOffsetTotal = iAddOffsetTotal + bLen;
@@ -784,7 +783,6 @@ namespace MileVio
                     start = start + end + bLen;
                     bLen = 0;
                     end = 8;
-                    bLen = 0;
                     outStringArray[DataElementNo] = ConvertBytesToString(ISOmsg, start, end, out bLen);
                 }
                 iAddOffsetTotal = iAddOffsetTotal + bLen;
@@ -1105,7 +1103,7 @@ namespace MileVio
                 {
                     start = start + end + bLen;
                     loop = 2;
-                    end = System.Convert.ToInt16(ConvertBytesToString(ISOmsg, start, loop, out bLen).ToString());
+                    end = System.Convert.ToInt16(ConvertBytesToString(ISOmsg, start, loop, out bLen));
                     start = start + loop + bLen;
                     outStringArray[DataElementNo] = ConvertBytesToString(ISOmsg, start, end, out bLen);
                 }
@@ -1115,7 +1113,7 @@ namespace MileVio
                 {
                     start = start + end + bLen;
                     loop = 2;
-                    end = System.Convert.ToInt16(ConvertBytesToString(ISOmsg, start, loop, out bLen).ToString());
+                    end = System.Convert.ToInt16(ConvertBytesToString(ISOmsg, start, loop, out bLen));
                     start = start + loop;
                     outStringArray[DataElementNo] = ConvertBytesToString(ISOmsg, start, end, out bLen);
                 }
@@ -1125,7 +1123,7 @@ namespace MileVio
                 {
                     start = start + end + bLen;
                     loop = 2;
-                    end = System.Convert.ToInt16(ConvertBytesToString(ISOmsg, start, loop, out bLen).ToString());
+                    end = System.Convert.ToInt16(ConvertBytesToString(ISOmsg, start, loop, out bLen));
                     start = start + loop + bLen;
                     outStringArray[DataElementNo] = ConvertBytesToString(ISOmsg, start, end, out bLen);
                 }
@@ -1135,7 +1133,7 @@ namespace MileVio
                 {
                     start = start + end + bLen;
                     loop = 3;
-                    end = System.Convert.ToInt16(ConvertBytesToString(ISOmsg, start, loop, out bLen).ToString());
+                    end = System.Convert.ToInt16(ConvertBytesToString(ISOmsg, start, loop, out bLen));
                     start = start + loop + bLen;
                     outStringArray[DataElementNo] = ConvertBytesToString(ISOmsg, start, end, out bLen);
                 }
@@ -1145,7 +1143,7 @@ namespace MileVio
                 {
                     start = start + end + bLen;
                     loop = 3;
-                    end = System.Convert.ToInt16(ConvertBytesToString(ISOmsg, start, loop, out bLen).ToString());
+                    end = System.Convert.ToInt16(ConvertBytesToString(ISOmsg, start, loop, out bLen));
                     start = start + loop + bLen;
                     outStringArray[DataElementNo] = ConvertBytesToString(ISOmsg, start, end, out bLen);
                 }
@@ -1155,7 +1153,7 @@ namespace MileVio
                 {
                     start = start + end + bLen;
                     loop = 3;
-                    end = System.Convert.ToInt16(ConvertBytesToString(ISOmsg, start, loop, out bLen).ToString());
+                    end = System.Convert.ToInt16(ConvertBytesToString(ISOmsg, start, loop, out bLen));
                     start = start + loop + bLen;
                     outStringArray[DataElementNo] = ConvertBytesToString(ISOmsg, start, end, out bLen);
                 }
@@ -1210,7 +1208,7 @@ namespace MileVio
                 {
                     start = start + end + bLen;
                     loop = 3;
-                    end = System.Convert.ToInt16(ConvertBytesToString(ISOmsg, start, loop, out bLen).ToString());
+                    end = System.Convert.ToInt16(ConvertBytesToString(ISOmsg, start, loop, out bLen));
                     start = start + loop + bLen;
                     outStringArray[DataElementNo] = ConvertBytesToString(ISOmsg, start, end, out bLen);
                 }
@@ -1220,7 +1218,7 @@ namespace MileVio
                 {
                     start = start + end + bLen;
                     loop = 3;
-                    end = System.Convert.ToInt16(ConvertBytesToString(ISOmsg, start, loop, out bLen).ToString());
+                    end = System.Convert.ToInt16(ConvertBytesToString(ISOmsg, start, loop, out bLen));
                     start = start + loop + bLen;
                     outStringArray[DataElementNo] = "";
                     for (int ll = 0; ll < end; ll++)
@@ -1232,7 +1230,7 @@ namespace MileVio
                 {
                     start = start + end + bLen;
                     loop = 3;
-                    end = System.Convert.ToInt16(ConvertBytesToString(ISOmsg, start, loop, out bLen).ToString());
+                    end = System.Convert.ToInt16(ConvertBytesToString(ISOmsg, start, loop, out bLen));
                     start = start + loop + bLen;
                     outStringArray[DataElementNo] = ConvertBytesToString(ISOmsg, start, end, out bLen);
                 }
@@ -1242,7 +1240,7 @@ namespace MileVio
                 {
                     start = start + end + bLen;
                     loop = 3;
-                    end = System.Convert.ToInt16(ConvertBytesToString(ISOmsg, start, loop, out bLen).ToString());
+                    end = System.Convert.ToInt16(ConvertBytesToString(ISOmsg, start, loop, out bLen));
                     start = start + loop + bLen;
                     outStringArray[DataElementNo] = ConvertBytesToString(ISOmsg, start, end, out bLen);
                 }
@@ -1252,7 +1250,7 @@ namespace MileVio
                 {
                     start = start + end + bLen;
                     loop = 3;
-                    end = System.Convert.ToInt16(ConvertBytesToString(ISOmsg, start, loop, out bLen).ToString());
+                    end = System.Convert.ToInt16(ConvertBytesToString(ISOmsg, start, loop, out bLen));
                     start = start + loop + bLen;
                     outStringArray[DataElementNo] = ConvertBytesToString(ISOmsg, start, end, out bLen);
                 }
@@ -1262,7 +1260,7 @@ namespace MileVio
                 {
                     start = start + end + bLen;
                     loop = 3;
-                    end = System.Convert.ToInt16(ConvertBytesToString(ISOmsg, start, loop, out bLen).ToString());
+                    end = System.Convert.ToInt16(ConvertBytesToString(ISOmsg, start, loop, out bLen));
                     start = start + loop + bLen;
                     outStringArray[DataElementNo] = ConvertBytesToString(ISOmsg, start, end, out bLen);
                 }
@@ -1272,7 +1270,7 @@ namespace MileVio
                 {
                     start = start + end + bLen;
                     loop = 1;
-                    end = System.Convert.ToInt16(ConvertBytesToString(ISOmsg, start, loop, out bLen).ToString());
+                    end = System.Convert.ToInt16(ConvertBytesToString(ISOmsg, start, loop, out bLen));
                     start = start + loop + bLen;
                     outStringArray[DataElementNo] = ConvertBytesToString(ISOmsg, start, end, out bLen);
                 }
@@ -1282,7 +1280,7 @@ namespace MileVio
                 {
                     start = start + end + bLen;
                     loop = 3;
-                    end = System.Convert.ToInt16(ConvertBytesToString(ISOmsg, start, loop, out bLen).ToString());
+                    end = System.Convert.ToInt16(ConvertBytesToString(ISOmsg, start, loop, out bLen));
                     start = start + loop + bLen;
                     outStringArray[DataElementNo] = ConvertBytesToString(ISOmsg, start, end, out bLen);
                 }
@@ -1292,7 +1290,7 @@ namespace MileVio
                 {
                     start = start + end + bLen;
                     loop = 3;
-                    end = System.Convert.ToInt16(ConvertBytesToString(ISOmsg, start, loop, out bLen).ToString());
+                    end = System.Convert.ToInt16(ConvertBytesToString(ISOmsg, start, loop, out bLen));
                     start = start + loop + bLen;
                     outStringArray[DataElementNo] = ConvertBytesToString(ISOmsg, start, end, out bLen);
                 }
@@ -1302,7 +1300,7 @@ namespace MileVio
                 {
                     start = start + end + bLen;
                     loop = 3;
-                    end = System.Convert.ToInt16(ConvertBytesToString(ISOmsg, start, loop, out bLen).ToString());
+                    end = System.Convert.ToInt16(ConvertBytesToString(ISOmsg, start, loop, out bLen));
                     start = start + loop + bLen;
                     outStringArray[DataElementNo] = ConvertBytesToString(ISOmsg, start, end, out bLen);
                 }
@@ -1392,7 +1390,7 @@ namespace MileVio
                 {
                     start = start + end + bLen;
                     loop = 3;
-                    end = System.Convert.ToInt16(ConvertBytesToString(ISOmsg, start, loop, out bLen).ToString());
+                    end = System.Convert.ToInt16(ConvertBytesToString(ISOmsg, start, loop, out bLen));
                     start = start + loop + bLen;
                     outStringArray[DataElementNo] = ConvertBytesToString(ISOmsg, start, end, out bLen);
                 }
