@@ -296,13 +296,12 @@ namespace MileVio
         {
             try
             {
-                FileStream fStream = File.Open(filename, FileMode.Open);
-                BinaryReader BinRead = new BinaryReader(fStream);
-
-                Byte[] fileContents = BinRead.ReadBytes(100000000);
-                BinRead.Close();
-                fStream.Close();
-                return fileContents;
+                using (FileStream fStream = File.Open(filename, FileMode.Open))
+                using (BinaryReader BinRead = new BinaryReader(fStream))
+                {
+                    Byte[] fileContents = BinRead.ReadBytes(100000000);
+                    return fileContents;
+                }
             }
             catch (Exception ex)
             {
@@ -322,10 +321,12 @@ namespace MileVio
             {
                 int iLen = 0;
 
-                FileStream fStream = File.Open(filename, FileMode.Open);
-                BinaryReader BinRead = new BinaryReader(fStream);
-
-                Byte[] fileContents = BinRead.ReadBytes(100000000);
+                Byte[] fileContents;
+                using (FileStream fStream = File.Open(filename, FileMode.Open))
+                using (BinaryReader BinRead = new BinaryReader(fStream))
+                {
+                    fileContents = BinRead.ReadBytes(100000000);
+                }
 
                 Byte[] fileContents1 = new byte[fileContents.Length];
                 for (int y = 0; y < fileContents.Length; y++)
@@ -338,9 +339,7 @@ namespace MileVio
                         iLen++;
                     }
                 }
-                Array.Resize(ref fileContents1, iLen+1);
-                BinRead.Close();
-                fStream.Close();
+                Array.Resize(ref fileContents1, iLen);
                 return fileContents1;
             }
             catch (Exception ex)
@@ -361,10 +360,12 @@ namespace MileVio
             {
                 int iLen = 0;
 
-                FileStream fStream = File.Open(filename, FileMode.Open);
-                BinaryReader BinRead = new BinaryReader(fStream);
-
-                Byte[] fileContents = BinRead.ReadBytes(100000000);
+                Byte[] fileContents;
+                using (FileStream fStream = File.Open(filename, FileMode.Open))
+                using (BinaryReader BinRead = new BinaryReader(fStream))
+                {
+                    fileContents = BinRead.ReadBytes(100000000);
+                }
 
                 Byte[] fileContents1 = new byte[fileContents.Length];
                 for (int y = 0; y < fileContents.Length; y++)
@@ -377,9 +378,7 @@ namespace MileVio
                         iLen++;
                     }
                 }
-                Array.Resize(ref fileContents1, iLen + 1);
-                BinRead.Close();
-                fStream.Close();
+                Array.Resize(ref fileContents1, iLen);
                 return fileContents1;
             }
             catch (Exception ex)
@@ -1114,7 +1113,7 @@ namespace MileVio
                     start = start + end + bLen;
                     loop = 2;
                     end = System.Convert.ToInt16(ConvertBytesToString(ISOmsg, start, loop, out bLen));
-                    start = start + loop;
+                    start = start + loop + bLen;
                     outStringArray[DataElementNo] = ConvertBytesToString(ISOmsg, start, end, out bLen);
                 }
 

@@ -71,8 +71,8 @@ namespace MileVio.Tests
 
             byte[] arrOnlySpaces = arrData.Take(1012).Concat(new byte[] { 0x00, 0x00 }).Concat(arrData.Skip(1012)).ToArray();
             Assert.Equal(arrFile, loaderObj.ReadFile(strFile));
-            Assert.Equal(arrData, loaderObj.ReadBlockedFile(strFile).Take(arrData.Length).ToArray());
-            Assert.Equal(arrOnlySpaces, loaderObj.ReadBlockedFile64(strFile).Take(arrOnlySpaces.Length).ToArray());
+            Assert.Equal(arrData, loaderObj.ReadBlockedFile(strFile));
+            Assert.Equal(arrOnlySpaces, loaderObj.ReadBlockedFile64(strFile));
         }
 
         [Fact]
@@ -91,8 +91,8 @@ namespace MileVio.Tests
         public void ParseMsgBytesReadsFixedVariableAndSecondaryFields()
         {
             string strPds = "0023003POI0025007R261209";
-            byte[] arrMessage = Encoding.GetEncoding("IBM037").GetBytes(IpmFile.LL("5412345678901234") + "000000" + IpmFile.LLL(strPds) + "00000002");
-            string strPrimaryBits = new string(Enumerable.Range(1, 64).Select(i => i == 1 || i == 2 || i == 3 || i == 48 ? '1' : '0').ToArray());
+            byte[] arrMessage = Encoding.GetEncoding("IBM037").GetBytes(IpmFile.LL("5412345678901234") + "000000" + "0\0\05R1234" + IpmFile.LLL(strPds) + "00000002");
+            string strPrimaryBits = new string(Enumerable.Range(1, 64).Select(i => i == 1 || i == 2 || i == 3 || i == 44 || i == 48 ? '1' : '0').ToArray());
             string strSecondaryBits = new string(Enumerable.Range(65, 64).Select(i => i == 71 ? '1' : '0').ToArray());
             int iAddOffset;
 
@@ -100,6 +100,7 @@ namespace MileVio.Tests
 
             Assert.Equal("5412345678901234", arrFields[2]);
             Assert.Equal("000000", arrFields[3]);
+            Assert.Equal("R1234", arrFields[44]);
             Assert.Equal(strPds, arrFields[48]);
             Assert.Equal("00000002", arrFields[71]);
             Assert.Equal("1240", arrFields[129]);
